@@ -128,6 +128,8 @@ namespace RenmeLor
         private ToolStripButton tsbOpenGmail;
         private ToolStripMenuItem chatInAnotherWindowToolStripMenuItem;
         private ToolStripButton AboutButton;
+        private ContextMenuStrip cmsStatusList;
+        private ToolStripMenuItem deleteThisStatusToolStripMenuItem;
 
         #endregion
 
@@ -202,6 +204,8 @@ namespace RenmeLor
             this.tscbContactList = new System.Windows.Forms.ToolStripComboBox();
             this.tsbAddContact = new System.Windows.Forms.ToolStripButton();
             this.AboutButton = new System.Windows.Forms.ToolStripButton();
+            this.cmsStatusList = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.deleteThisStatusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.PageContextMenu.SuspendLayout();
             this.GtalkTabControl.SuspendLayout();
             this.GtalkMainTabpage.SuspendLayout();
@@ -215,6 +219,7 @@ namespace RenmeLor
             this.MainContainerPanel.ContentPanel.SuspendLayout();
             this.MainContainerPanel.SuspendLayout();
             this.StatusListToolStrip.SuspendLayout();
+            this.cmsStatusList.SuspendLayout();
             this.SuspendLayout();
             this.PageContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsClose,
@@ -477,6 +482,7 @@ namespace RenmeLor
             this.MainContainerPanel.TabIndex = 3;
             this.MainContainerPanel.Text = "toolStripContainer2";
             this.StatusListToolStrip.AllowItemReorder = true;
+            this.StatusListToolStrip.ContextMenuStrip = this.cmsStatusList;
             this.StatusListToolStrip.Dock = System.Windows.Forms.DockStyle.None;
             this.StatusListToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.rbAvailable,
@@ -552,6 +558,16 @@ namespace RenmeLor
             this.AboutButton.Size = new System.Drawing.Size(23, 17);
             this.AboutButton.Text = "G";
             this.AboutButton.Click += new System.EventHandler(this.AboutButton_Click);
+            this.cmsStatusList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.deleteThisStatusToolStripMenuItem});
+            this.cmsStatusList.Name = "cmsStatusList";
+            this.cmsStatusList.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.cmsStatusList.ShowImageMargin = false;
+            this.cmsStatusList.Size = new System.Drawing.Size(137, 26);
+            this.deleteThisStatusToolStripMenuItem.Name = "deleteThisStatusToolStripMenuItem";
+            this.deleteThisStatusToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.deleteThisStatusToolStripMenuItem.Text = "Delete this status";
+            this.deleteThisStatusToolStripMenuItem.Click += new System.EventHandler(this.deleteThisStatusToolStripMenuItem_Click);
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Control;
@@ -563,6 +579,7 @@ namespace RenmeLor
             this.Name = "GtalkMainClass";
             this.Text = "GTalk - Zalridex Messenger Project (Beta)";
             this.SizeChanged += new System.EventHandler(this.GtalkPlugin_SizeChanged);
+            this.Activated += new System.EventHandler(this.GtalkPlugin_Activated);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PluginClass_FormClosing);
             this.PageContextMenu.ResumeLayout(false);
             this.GtalkTabControl.ResumeLayout(false);
@@ -583,6 +600,7 @@ namespace RenmeLor
             this.MainContainerPanel.PerformLayout();
             this.StatusListToolStrip.ResumeLayout(false);
             this.StatusListToolStrip.PerformLayout();
+            this.cmsStatusList.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
@@ -651,38 +669,38 @@ namespace RenmeLor
             }
             if (IconList.ContainsKey("LargeOffline") && File.Exists(GStatusIconsPath + IconList["LargeOffline"].ToString()))
             {
-                LargeIconImageList.Images.Add("Offline", Image.FromFile(GStatusIconsPath + IconList["LargeOffline"].ToString()));
+                LargeIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOffline"].ToString())));
             }
             if (IconList.ContainsKey("LargeOnline") && File.Exists(GStatusIconsPath + IconList["LargeOnline"].ToString()))
             {
-                LargeIconImageList.Images.Add("Online", Image.FromFile(GStatusIconsPath + IconList["LargeOnline"].ToString()));
+                LargeIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOnline"].ToString())));
             }
             if (IconList.ContainsKey("LargeAway") && File.Exists(GStatusIconsPath + IconList["LargeAway"].ToString()))
             {
-                LargeIconImageList.Images.Add("Away", Image.FromFile(GStatusIconsPath + IconList["LargeAway"].ToString()));
+                LargeIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeAway"].ToString())));
             }
             if (IconList.ContainsKey("LargeBusy") && File.Exists(GStatusIconsPath + IconList["LargeBusy"].ToString()))
             {
-                LargeIconImageList.Images.Add("Busy", Image.FromFile(GStatusIconsPath + IconList["LargeBusy"].ToString()));
+                LargeIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeBusy"].ToString())));
             }
             if (IconList.ContainsKey("SmallOffline") && File.Exists(GStatusIconsPath + IconList["SmallOffline"].ToString()))
             {
-                SmallIconImageList.Images.Add("Offline", Image.FromFile(GStatusIconsPath + IconList["SmallOffline"].ToString()));
+                SmallIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOffline"].ToString())));
             }
             if (IconList.ContainsKey("SmallOnline") && File.Exists(GStatusIconsPath + IconList["SmallOnline"].ToString()))
             {
-                SmallIconImageList.Images.Add("Online", Image.FromFile(GStatusIconsPath + IconList["SmallOnline"].ToString()));
-                rbAvailable.Image = Image.FromFile(GStatusIconsPath + IconList["SmallOnline"].ToString());
+                SmallIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString())));
+                rbAvailable.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString()));
             }
             if (IconList.ContainsKey("SmallAway") && File.Exists(GStatusIconsPath + IconList["SmallAway"].ToString()))
             {
-                SmallIconImageList.Images.Add("Away", Image.FromFile(GStatusIconsPath + IconList["SmallAway"].ToString()));
-                rbAway.Image = Image.FromFile(GStatusIconsPath + IconList["SmallAway"].ToString());
+                SmallIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString())));
+                rbAway.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString()));
             }
             if (IconList.ContainsKey("SmallBusy") && File.Exists(GStatusIconsPath + IconList["SmallBusy"].ToString()))
             {
-                SmallIconImageList.Images.Add("Busy", Image.FromFile(GStatusIconsPath + IconList["SmallBusy"].ToString()));
-                rbBusy.Image = Image.FromFile(GStatusIconsPath + IconList["SmallBusy"].ToString());
+                SmallIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString())));
+                rbBusy.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString()));
             }
         }
 
@@ -1568,16 +1586,17 @@ namespace RenmeLor
                 {
                     return;
                 }
+                string group = status.Split(new string[] { " - " }, StringSplitOptions.None)[0];
                 TreeNode contacttreenode = new TreeNode();
                 contacttreenode.ToolTipText = contact;
                 contacttreenode.Tag = status;
-                contacttreenode.ImageKey = status;
+                contacttreenode.ImageKey = group;
                 contacttreenode.Name = contactName;
                 contacttreenode.Text = contactName;
 
                 foreach (TreeNode childnode in tvGtalkContactList.Nodes)
                 {
-                    if (childnode.Text == status)
+                    if (childnode.Text == group)
                     {
                         childnode.Nodes.Add(contacttreenode);
                     }
@@ -1600,10 +1619,11 @@ namespace RenmeLor
                 {
                     return;
                 }
-                ListViewItem item = new ListViewItem(new string[] { contact, status }, status);
+                string group = status.Split(new string[] { " - " }, StringSplitOptions.None)[0];
+                ListViewItem item = new ListViewItem(new string[] { contact, status }, group);
                 item.Name = contact;
                 item.SubItems[1].Text = status;
-                item.Group = lvGtalkContactList.Groups[status];
+                item.Group = lvGtalkContactList.Groups[group];
                 item.ToolTipText = contact + GoogleDomain;
                 lvGtalkContactList.Items.Add(item);
             }

@@ -10,8 +10,6 @@ namespace RenmeLor
     using System.ComponentModel.Design;
     using System.Windows.Forms;
     using System.Net;
-    using GMini.PluginSystem;
-    using GMini.Settings;
 
     using System.Net.Mail;
     using System.Net.Mime;
