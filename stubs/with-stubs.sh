@@ -11,15 +11,16 @@ cleanup() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; }
 trap cleanup EXIT
 
 if [ -z "$DISPLAY" ]; then
-    Xvfb :57 -screen 0 1280x1024x24 -nolisten tcp >"$STUBS_RUN/xvfb.log" 2>&1 &
+    Xvfb -displayfd 3 -screen 0 1280x1024x24 -nolisten tcp 3>"$STUBS_RUN/display" >"$STUBS_RUN/xvfb.log" 2>&1 &
     pids+=($!)
-    export DISPLAY=:57
+    until [ -s "$STUBS_RUN/display" ]; do sleep 0.1; done
+    export DISPLAY=:$(cat "$STUBS_RUN/display")
 fi
 
 mkdir -p "$STUBS_RUN/data"
 sed "s|RUN_DIR|$STUBS_RUN|g" "$stubs/prosody.cfg.lua" >"$STUBS_RUN/prosody.cfg.lua"
 while read -r user password; do
-    [ -n "$user" ] && prosodyctl --config "$STUBS_RUN/prosody.cfg.lua" register "$user" gmail.com "$password"
+    [ -n "$user" ] && prosodyctl --config "$STUBS_RUN/prosody.cfg.lua" register "$user" gmail.com "$password" >>"$STUBS_RUN/prosody.out" 2>&1
 done <"$stubs/accounts.txt"
 prosody -F --config "$STUBS_RUN/prosody.cfg.lua" >"$STUBS_RUN/prosody.out" 2>&1 &
 pids+=($!)
