@@ -90,7 +90,7 @@ namespace RenmeLor.Tests
         }
 
         // Runs an action, answering every message box or dialog it opens; gives their texts.
-        public static List<string> Answering(DialogResult answer, Action action)
+        public static List<string> Answering(DialogResult answer, Action action, int boxes = 0)
         {
             List<string> texts = new List<string>();
             With(delegate(Form f)
@@ -98,7 +98,11 @@ namespace RenmeLor.Tests
                 FieldInfo text = f.GetType().GetField("msgbox_text", All);
                 lock (texts) texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
                 f.DialogResult = answer;
-            }, action);
+            }, delegate
+            {
+                action();
+                Until(() => texts.Count >= boxes);
+            });
             return texts;
         }
 
