@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -62,15 +63,16 @@ namespace RenmeLor.Tests
             {
                 Ui.Get<ToolStripComboBox>(main, "tscbContactList").SelectedItem = "bob@gmail.com";
                 TabMenu(main, "bob@gmail.com", "chatInAnotherWindowToolStripMenuItem");
-                frmGMini mini = Ui.Forms<frmGMini>().Single(f => f.Target == "bob@gmail.com");
+                List<frmGMini> minis = Ui.Get<List<frmGMini>>(main, "MiniForms");
+                frmGMini mini = minis.Single(f => f.Target == "bob@gmail.com");
                 Assert.True(mini.Visible);
                 Rectangle area = SystemInformation.WorkingArea;
                 Assert.Equal(new Point(area.Width - 400, area.Height - 200), mini.Location);
                 Assert.Contains(mini.Dmc, mini.Controls.Cast<Control>());
 
                 Ui.Get<ComboBox>(mini, "cbContacts").SelectedItem = "carol@gmail.com";
-                Assert.True(Ui.Forms<frmGMini>().Single(f => f.Target == "carol@gmail.com").Visible);
-                foreach (frmGMini f in Ui.Forms<frmGMini>().ToList()) f.Dispose();
+                Assert.True(minis.Single(f => f.Target == "carol@gmail.com").Visible);
+                minis.ForEach(f => f.Dispose());
             }
         }
 

@@ -80,7 +80,7 @@ namespace RenmeLor.Tests
             Friends();
             Ui.Folder(settings, statuses);
             GtalkMainClass main = new GtalkMainClass();
-            main.Disposed += delegate { main.LogOut(); };
+            main.HandleDestroyed += delegate { main.LogOut(); };
             main.Show();
             Ui.Get<ToolStripTextBox>(main, "txtUserId").Text = "alice";
             Ui.Get<ToolStripPasswordBox>(main, "txtPassword").Text = "alicepass";

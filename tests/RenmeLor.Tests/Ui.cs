@@ -2,22 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly)]
-[assembly: AssemblyFixture(typeof(RenmeLor.Tests.Finalizers))]
 
 namespace RenmeLor.Tests
 {
-    // Mono's tool strips leave their overflowed items to the finalizer, which must run while the display is open.
-    public sealed class Finalizers : IDisposable
+    static class Program
     {
-        public void Dispose()
+        [DllImport("libc")]
+        static extern void _exit(int status);
+
+        // Runs the tests, then leaves at once: Mono's shutdown would finalize the forms' tool strip items,
+        // and race the runner's own timers, after the display and the runner are gone.
+        static int Main(string[] args)
         {
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            int result = Xunit.Runner.InProc.SystemConsole.ConsoleRunner.Run(args).GetAwaiter().GetResult();
+            Console.Out.Flush();
+            _exit(result);
+            return result;
         }
     }
 
@@ -117,7 +123,6 @@ namespace RenmeLor.Tests
         // The program's output folder as working folder, with the given files (null: none).
         public static void Folder(string settings, string statuses = null, string ids = null)
         {
-            new Finalizers().Dispose();
             Environment.CurrentDirectory = Application.StartupPath;
             Write("ZalridexSettings.ini", settings);
             Write("GtalkStatusList.txt", statuses);
