@@ -289,6 +289,7 @@ namespace RenmeLor
             this.lblGtalkUserId.TextDirection = System.Windows.Forms.ToolStripTextDirection.Horizontal;
             this.txtUserId.Name = "txtUserId";
             this.txtUserId.Size = new System.Drawing.Size(99, 25);
+            this.txtUserId.TextBox.MinimumSize = new System.Drawing.Size(99, 20);
             this.lblGtalkPassword.Name = "lblGtalkPassword";
             this.lblGtalkPassword.Size = new System.Drawing.Size(62, 22);
             this.lblGtalkPassword.Text = "Password : ";

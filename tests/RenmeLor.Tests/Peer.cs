@@ -69,6 +69,11 @@ namespace RenmeLor.Tests
             friends = true;
         }
 
+        public string[] Contacts()
+        {
+            lock (Roster) return Roster.Keys.ToArray();
+        }
+
         public bool Has(string jid, SubscriptionType sub)
         {
             lock (Roster) return Roster.ContainsKey(jid) && Roster[jid] == sub;

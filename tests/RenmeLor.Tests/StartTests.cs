@@ -27,6 +27,7 @@ namespace RenmeLor.Tests
                 Assert.Equal("localhost", Ui.Get<string>(main, "GtalkServer"));
                 AutoCompleteStringCollection ids = Ui.Get<ToolStripTextBox>(main, "txtUserId").AutoCompleteCustomSource;
                 Assert.True(ids.Contains("alice") && ids.Contains("bob"));
+                Assert.True(Ui.Get<ToolStripTextBox>(main, "txtUserId").Width > 0);
                 foreach (string list in new[] { "SmallIconImageList", "LargeIconImageList" })
                 {
                     ImageList images = Ui.Get<ImageList>(main, list);

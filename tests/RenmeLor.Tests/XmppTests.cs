@@ -128,8 +128,8 @@ namespace RenmeLor.Tests
                 Ui.Until(() => dave.Got(p => p.Type == PresenceType.subscribe && p.From.Bare == "alice@gmail.com"));
                 using (Peer alice = new Peer("alice"))
                 {
-                    Assert.True(alice.Roster.ContainsKey("dave@gmail.com"));
-                    Assert.DoesNotContain(alice.Roster.Keys, k => k.StartsWith("not"));
+                    Assert.Contains("dave@gmail.com", alice.Contacts());
+                    Assert.DoesNotContain(alice.Contacts(), k => k.StartsWith("not"));
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace RenmeLor.Tests
             using (Peer alice = new Peer("alice"))
             {
                 alice.Con.RosterManager.AddRosterItem(new Jid("gone@gmail.com"));
-                Ui.Until(() => alice.Roster.ContainsKey("gone@gmail.com"));
+                Ui.Until(() => alice.Contacts().Contains("gone@gmail.com"));
             }
             using (GtalkMainClass main = Peer.LogIn())
             {
@@ -152,7 +152,7 @@ namespace RenmeLor.Tests
             }
             using (Peer alice = new Peer("alice"))
             {
-                Assert.False(alice.Roster.ContainsKey("gone@gmail.com"));
+                Assert.DoesNotContain("gone@gmail.com", alice.Contacts());
             }
         }
     }
