@@ -7,5 +7,5 @@ dotnet build "$root/tests/RenmeLor.Tests"
 cd "$root/tests/RenmeLor.Tests/bin/Debug/net48"
 "$root/stubs/with-stubs.sh" mono RenmeLor.Tests.exe -noColor "$@" | tee "${TMPDIR:-/tmp}/renmelor-tests.log"
 # The closing line in the plain form: N passed, N failed
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/tests: \1 \2 \3 \4/p' \
-    "${TMPDIR:-/tmp}/renmelor-tests.log" | awk '{ print "tests: " $2 - $4 - $5 " passed, " $3 + $4 " failed, " $5 " skipped" }'
+awk -F'[:,] *' '/Total: [0-9]+, Errors/ { print "tests: " $2 - $6 - $8 " passed, " $4 + $6 " failed, " $8 " skipped" }' \
+    "${TMPDIR:-/tmp}/renmelor-tests.log"

@@ -101,8 +101,7 @@ namespace RenmeLor.Tests
             List<string> texts = new List<string>();
             With(delegate(Form f)
             {
-                FieldInfo text = f.GetType().GetField("msgbox_text", All);
-                lock (texts) texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                lock (texts) texts.Add(Text(f));
                 f.DialogResult = answer;
             }, delegate
             {
@@ -110,6 +109,13 @@ namespace RenmeLor.Tests
                 Until(() => texts.Count >= boxes);
             });
             return texts;
+        }
+
+        // A message box's text (Mono keeps it in a field of its form), or a dialog's title.
+        public static string Text(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", All);
+            return text != null ? (string)text.GetValue(f) : f.Text;
         }
 
         public static IEnumerable<T> Forms<T>() where T : Form

@@ -119,7 +119,7 @@ namespace RenmeLor.Tests
                         }
                         else
                         {
-                            box = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+                            box = Ui.Text(f);
                             f.DialogResult = DialogResult.OK;
                         }
                     }, () => Ui.Click(main, "tsbAddContact"));
