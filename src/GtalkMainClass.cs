@@ -1386,6 +1386,7 @@ namespace RenmeLor
                         if (!ids.Contains(line))
                             ids.Add(line);
                     }
+                    sr.Close();
                     AutoCompleteStringCollection ac = new AutoCompleteStringCollection();
                     ac.AddRange(ids.ToArray());
                     txtUserId.AutoCompleteMode = AutoCompleteMode.SuggestAppend;

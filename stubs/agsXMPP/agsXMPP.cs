@@ -380,7 +380,8 @@ namespace agsXMPP
             }
             catch (Exception ex)
             {
-                if (!closing)
+                // No event while the runtime itself ends the program (it aborts this thread).
+                if (!closing && !Environment.HasShutdownStarted)
                 {
                     Disconnect();
                     if (OnSocketError != null) OnSocketError(this, ex);

@@ -83,7 +83,7 @@ namespace RenmeLor.Tests
         public static GtalkMainClass LogIn(string settings = StartTests.Local, string statuses = null)
         {
             Friends();
-            Ui.Folder(settings, statuses);
+            Ui.Folder(settings, statuses, "bob\n");
             GtalkMainClass main = new GtalkMainClass();
             main.HandleDestroyed += delegate { main.LogOut(); };
             main.Show();

@@ -19,21 +19,25 @@ namespace RenmeLor.Tests
         [Fact]
         public void StartLoadsSettingsStatusesIdsAndIcons()
         {
-            Ui.Folder(Local, "Coding\nAt lunch\n", "alice\nbob\n");
-            using (GtalkMainClass main = new GtalkMainClass())
+            // The default icon folder, then the path that Options writes (LoadIcons falls back to resources\statusicons).
+            foreach (string settings in new[] { Local, Local + "[GStatusIconsPath]\n\\Resources\\StatusIcons\\\n" })
             {
-                main.Show();
-                Assert.Equal(new object[] { "Coding", "At lunch" }, Statuses(main));
-                Assert.Equal("localhost", Ui.Get<string>(main, "GtalkServer"));
-                AutoCompleteStringCollection ids = Ui.Get<ToolStripTextBox>(main, "txtUserId").AutoCompleteCustomSource;
-                Assert.True(ids.Contains("alice") && ids.Contains("bob"));
-                Assert.True(Ui.Get<ToolStripTextBox>(main, "txtUserId").Width > 0);
-                foreach (string list in new[] { "SmallIconImageList", "LargeIconImageList" })
+                Ui.Folder(settings, "Coding\nAt lunch\n", "alice\nbob\n");
+                using (GtalkMainClass main = new GtalkMainClass())
                 {
-                    ImageList images = Ui.Get<ImageList>(main, list);
-                    foreach (string key in new[] { "Online", "Offline", "Away", "Busy" }) Assert.True(images.Images.ContainsKey(key), list + key);
+                    main.Show();
+                    Assert.Equal(new object[] { "Coding", "At lunch" }, Statuses(main));
+                    Assert.Equal("localhost", Ui.Get<string>(main, "GtalkServer"));
+                    AutoCompleteStringCollection ids = Ui.Get<ToolStripTextBox>(main, "txtUserId").AutoCompleteCustomSource;
+                    Assert.True(ids.Contains("alice") && ids.Contains("bob"));
+                    Assert.True(Ui.Get<ToolStripTextBox>(main, "txtUserId").Width > 0);
+                    foreach (string list in new[] { "SmallIconImageList", "LargeIconImageList" })
+                    {
+                        ImageList images = Ui.Get<ImageList>(main, list);
+                        foreach (string key in new[] { "Online", "Offline", "Away", "Busy" }) Assert.True(images.Images.ContainsKey(key), list + key);
+                    }
+                    foreach (string button in new[] { "rbAvailable", "rbBusy", "rbAway" }) Assert.NotNull(Ui.Get<ToolStripButton>(main, button).Image);
                 }
-                foreach (string button in new[] { "rbAvailable", "rbBusy", "rbAway" }) Assert.NotNull(Ui.Get<ToolStripButton>(main, button).Image);
             }
             Ui.Folder(Local);
             using (GtalkMainClass main = new GtalkMainClass())

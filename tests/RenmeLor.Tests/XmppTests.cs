@@ -35,7 +35,7 @@ namespace RenmeLor.Tests
                 Assert.Contains("bob@gmail.com", Ui.Get<ToolStripComboBox>(main, "tscbContactList").Items.Cast<object>());
                 Assert.False(Ui.Get<ToolStripTextBox>(main, "txtUserId").Visible);
                 Assert.Equal("Log Out", Ui.Get<ToolStripButton>(main, "btLogIn").Text);
-                Assert.Contains("alice", File.ReadAllLines("ids.txt"));
+                Assert.Equal(new[] { "bob", "alice" }, File.ReadAllLines("ids.txt"));
             }
             foreach (string[] login in new[] { new[] { StartTests.Local, "alicepass", "" }, new[] { StartTests.Local, "wrong", "Invalid Username or Password !" },
                 new[] { StartTests.Local + "[GtalkPort]\n1\n", "alicepass", "Please Check Your Internet Connection If its working or not" } })
