@@ -654,51 +654,52 @@ namespace RenmeLor
                 string value = reader.ReadLine();
                 if (string.IsNullOrEmpty(value)) break;
                 string[] pair = value.Split('=');
+                if (pair.Length < 2) continue;
                 pair[0] = pair[0].Trim();
                 pair[1] = pair[1].Trim();
                 if (!string.IsNullOrEmpty(pair[0]))
                 {
                     if (string.IsNullOrEmpty(pair[1]))
                     {
-                        IconList.Add(pair[0], null);
+                        IconList[pair[0]] = null;
                     }
                     else
                     {
-                        IconList.Add(pair[0], pair[1]);
+                        IconList[pair[0]] = pair[1];
                     }
                 }
             }
-            if (IconList.ContainsKey("LargeOffline") && File.Exists(GStatusIconsPath + IconList["LargeOffline"].ToString()))
+            if (IconList.ContainsKey("LargeOffline") && File.Exists(GStatusIconsPath + IconList["LargeOffline"]))
             {
                 LargeIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOffline"].ToString())));
             }
-            if (IconList.ContainsKey("LargeOnline") && File.Exists(GStatusIconsPath + IconList["LargeOnline"].ToString()))
+            if (IconList.ContainsKey("LargeOnline") && File.Exists(GStatusIconsPath + IconList["LargeOnline"]))
             {
                 LargeIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOnline"].ToString())));
             }
-            if (IconList.ContainsKey("LargeAway") && File.Exists(GStatusIconsPath + IconList["LargeAway"].ToString()))
+            if (IconList.ContainsKey("LargeAway") && File.Exists(GStatusIconsPath + IconList["LargeAway"]))
             {
                 LargeIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeAway"].ToString())));
             }
-            if (IconList.ContainsKey("LargeBusy") && File.Exists(GStatusIconsPath + IconList["LargeBusy"].ToString()))
+            if (IconList.ContainsKey("LargeBusy") && File.Exists(GStatusIconsPath + IconList["LargeBusy"]))
             {
                 LargeIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeBusy"].ToString())));
             }
-            if (IconList.ContainsKey("SmallOffline") && File.Exists(GStatusIconsPath + IconList["SmallOffline"].ToString()))
+            if (IconList.ContainsKey("SmallOffline") && File.Exists(GStatusIconsPath + IconList["SmallOffline"]))
             {
                 SmallIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOffline"].ToString())));
             }
-            if (IconList.ContainsKey("SmallOnline") && File.Exists(GStatusIconsPath + IconList["SmallOnline"].ToString()))
+            if (IconList.ContainsKey("SmallOnline") && File.Exists(GStatusIconsPath + IconList["SmallOnline"]))
             {
                 SmallIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString())));
                 rbAvailable.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString()));
             }
-            if (IconList.ContainsKey("SmallAway") && File.Exists(GStatusIconsPath + IconList["SmallAway"].ToString()))
+            if (IconList.ContainsKey("SmallAway") && File.Exists(GStatusIconsPath + IconList["SmallAway"]))
             {
                 SmallIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString())));
                 rbAway.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString()));
             }
-            if (IconList.ContainsKey("SmallBusy") && File.Exists(GStatusIconsPath + IconList["SmallBusy"].ToString()))
+            if (IconList.ContainsKey("SmallBusy") && File.Exists(GStatusIconsPath + IconList["SmallBusy"]))
             {
                 SmallIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString())));
                 rbBusy.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString()));
@@ -744,7 +745,7 @@ namespace RenmeLor
                                             GStatusIconsPath = value;
                                             break;
                                         case "MinimizeOnClose":
-                                            MinimizeOnClose = bool.Parse(value);
+                                            bool.TryParse(value, out MinimizeOnClose);
                                             break;
                                         case "MainWindowSizeTabbed":
                                             string[] TabbedSize = value.Split(',');
@@ -781,10 +782,10 @@ namespace RenmeLor
                                             }
                                             break;
                                         case "ZalridexManagesMiniWindow":
-                                            ZalridexManagesMiniWindow = bool.Parse(value);
+                                            bool.TryParse(value, out ZalridexManagesMiniWindow);
                                             break;
                                         case "UseTLS":
-                                            UseSSL = bool.Parse(value);
+                                            bool.TryParse(value, out UseSSL);
                                             break;
                                     }
                                 }
@@ -1077,6 +1078,7 @@ namespace RenmeLor
         
         private void lvGtalkContactList_MouseDoubleClick(object sender, MouseEventArgs e)
         {            
+            if (lvGtalkContactList.SelectedItems.Count == 0) return;
             string target = lvGtalkContactList.SelectedItems[0].SubItems[0].Text;
             if (string.IsNullOrEmpty(target))
             {                
@@ -1579,6 +1581,7 @@ namespace RenmeLor
                     if (child.Name == contactName)
                     {
                         parent.Nodes.RemoveAt(child.Index);
+                        break;
                     }
                 }
             }
@@ -1735,7 +1738,7 @@ namespace RenmeLor
             //Save The Status List So that it remains deleted forever!
             try
             {
-                StreamWriter sw = new StreamWriter("temp.txt", false);
+                StreamWriter sw = new StreamWriter(AppPath + @"\temp.txt", false);
                 sw.AutoFlush = true;
                 foreach (object ob in cbGtalkStatus.Items)
                 {
@@ -1748,8 +1751,8 @@ namespace RenmeLor
             { 
                 return;
             }
-            File.Delete("GtalkStatusList.txt");
-            File.Move("temp.txt", "GtalkStatusList.txt");
+            File.Delete(AppPath + @"\GtalkStatusList.txt");
+            File.Move(AppPath + @"\temp.txt", AppPath + @"\GtalkStatusList.txt");
         }        
 
         private void cbGtalkStatus_KeyDown(object sender, KeyEventArgs e)
@@ -1941,7 +1944,7 @@ namespace RenmeLor
                 if (!string.IsNullOrEmpty(cbGtalkStatus.Text) && !cbGtalkStatus.Items.Contains(cbGtalkStatus.Text))
                 {
                     cbGtalkStatus.SelectedIndex = cbGtalkStatus.Items.Add(cbGtalkStatus.Text);
-                    using (StreamWriter sw = new StreamWriter("GtalkStatusList.txt", true))
+                    using (StreamWriter sw = new StreamWriter(AppPath + @"\GtalkStatusList.txt", true))
                     {
                         sw.WriteLine(cbGtalkStatus.Text);
                     }

@@ -46,7 +46,7 @@ namespace RenmeLor
             // 
             // btAddContact
             // 
-            this.btAddContact.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btAddContact.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btAddContact.Image = ((System.Drawing.Image)(resources.GetObject("btAddContact.Image")));
             this.btAddContact.Location = new System.Drawing.Point(89, 67);
             this.btAddContact.Name = "btAddContact";

@@ -17,12 +17,13 @@ namespace RenmeLor
         {
              if (!String.IsNullOrEmpty(tbAddContact.Text))
              {
-                 string expression = "^[a-z][a-z|0-9|]*([_][a-z|0-9]+)*([.][a-z|0-9]+([_][a-z|0-9]+)*)?@[a-z][a-z|0-9|]*\\.([a-z][a-z|0-9]*(\\.[a-z][a-z|0-9]*)?)$";
+                 string expression = "^[a-z0-9][a-z0-9_+-]*([.][a-z0-9_+-]+)*@[a-z0-9][a-z0-9-]*(\\.[a-z0-9][a-z0-9-]*)+$";
 
                  Match match = Regex.Match(tbAddContact.Text.Trim(), expression, RegexOptions.IgnoreCase);
                  if (match.Success)
                  {
-                     this.EmailID = tbAddContact.Text;
+                     this.EmailID = tbAddContact.Text.Trim();
+                     this.DialogResult = DialogResult.OK;
                  }
                  else
                  {

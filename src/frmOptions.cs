@@ -269,7 +269,7 @@ namespace RenmeLor
 		   // 
 		   // btSave
 		   // 
-		   this.btSave.DialogResult = DialogResult.OK;
+		   this.btSave.DialogResult = DialogResult.None;
 		   this.btSave.Image = ((Image)(resources.GetObject("btSave.Image")));
 		   this.btSave.ImageAlign = ContentAlignment.MiddleLeft;
 		   this.btSave.Location = new Point(49, 466);
@@ -451,6 +451,7 @@ namespace RenmeLor
 			   TextReader objTextWriter = new StreamReader("ZalridexSettings.ini");
 
 			   string str = null;  // temporary variable
+			   using (objTextWriter)
 			   while ((str = objTextWriter.ReadLine()) != null)
 			   {
 				   if (str.StartsWith("["))
@@ -463,7 +464,7 @@ namespace RenmeLor
 						   // The value is always taken from the very next line, so every header
 						   // must be followed directly by its value; lines that do not start with
 						   // "[" are skipped.
-						   string value = objTextWriter.ReadLine();
+						   string value = objTextWriter.ReadLine() ?? "";
 						   temp = temp.Trim();
 						   value = value.Trim();
 						   // A blank value leaves the field's default in place.
@@ -529,15 +530,15 @@ namespace RenmeLor
 		   tbGtalkPort.Text = GtalkPort;
 		   tbGtalkServer.Text = GtalkServer;
 		   tbStatusIconPath.Text = GStatusIconsPath;
-		   // Boolean.Parse accepts "true"/"false" in any case, which matches the "True"/"False"
-		   // that WriteToFile writes. Any other text throws, and the constructor's catch then
-		   // leaves the remaining controls at their designer values.
-		   rbMinimizeOnCloseTrue.Checked = Boolean.Parse(MinimizeOnClose);
+		   // Boolean.TryParse accepts "true"/"false" in any case, which matches the "True"/"False"
+		   // that WriteToFile writes. Any other text leaves the box unchecked.
+		   bool flag;
+		   rbMinimizeOnCloseTrue.Checked = Boolean.TryParse(MinimizeOnClose, out flag) && flag;
 		   // A value other than "Tabbed" or "Standard" leaves nothing selected, and CheckInput
 		   // then refuses to save until the user picks one.
 		   cbMainWindowType.SelectedItem = MainWindowType;
-		   rbGarudamanagesTrue.Checked = Boolean.Parse(ZalridexManagesMiniWindow);
-		   rbTLSTrue.Checked = Boolean.Parse(UseSSL);
+		   rbGarudamanagesTrue.Checked = Boolean.TryParse(ZalridexManagesMiniWindow, out flag) && flag;
+		   rbTLSTrue.Checked = Boolean.TryParse(UseSSL, out flag) && flag;
    }
 	   #endregion
 	   #region Icons Path Folder Browser
@@ -557,19 +558,24 @@ namespace RenmeLor
 	   // Check The users input change the files accordingly and apply changes
 	   private void btSave_Click(object sender, EventArgs e)
 	   {
-		   // When validation fails, nothing is written and no message is shown. Because btSave
-		   // carries DialogResult.OK, the dialog still closes after this handler.
+		   // When validation or writing fails, nothing is written and the dialog stays open;
+		   // it closes with OK only once the file is written.
 		   bool checkinput = CheckInput();
 		   if (checkinput == true)
 		   {
 			   try
 			   {
 				   WriteToFile();
+				   this.DialogResult = DialogResult.OK;
 			   }
 			   catch (System.Exception ex)
 			   {
 				   MessageBox.Show("Unable To Save..Check if the configuration file is not already opened in another application like wordpad or notepad\n" + ex.Message);
 			   }
+		   }
+		   else
+		   {
+			   MessageBox.Show("Unable To Save..Check that the Google Domain starts with @, the Gtalk Port is a number, the Gtalk Server and Status Icons Path are filled and a MainWindowType is chosen");
 		   }
 	   }
 		#region Makes changes to the file

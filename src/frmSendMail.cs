@@ -470,7 +470,7 @@ namespace RenmeLor
                 // To
                 foreach (string tos in ToAddr)
                 {
-                    if ( ! string.IsNullOrEmpty(tos))
+                    if ( ! string.IsNullOrWhiteSpace(tos))
                     {
                         msg.To.Add(tos);
                     }
@@ -491,7 +491,7 @@ namespace RenmeLor
                 // Add Files
                 foreach (string file in fileList)
                 {
-                    if (System.IO.File.Exists(file))
+                    if ( ! string.IsNullOrEmpty(file))
                     {
                         msg.Attachments.Add(new System.Net.Mail.Attachment(file));
                     }
@@ -512,6 +512,7 @@ namespace RenmeLor
             }
             catch (System.Exception ex)
             {
+                if (msg != null) msg.Dispose();
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Send Mail Error");
                 btSendMail.Text = "Send Mail !";
                 tbNotifier.Text = "Failed to Send E-Mail..";
@@ -521,6 +522,8 @@ namespace RenmeLor
 
         private void client_SendCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((System.Net.Mail.MailMessage)e.UserState).Dispose();
+            ((System.Net.Mail.SmtpClient)sender).Dispose();
             btSendMail.Text = "Send Mail !";
             tbNotifier.Text = (e.Error == null ? "E-Mail Sent !" : "Failed to Send E-Mail..");
             panelMainMail.Enabled = true;

@@ -38,6 +38,7 @@ namespace RenmeLor.Tests
             using (Peer bob = new Peer("bob"))
             {
                 ListView list = Ui.Get<ListView>(main, "lvGtalkContactList");
+                Ui.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 list.Items["bob"].Selected = true;
                 Ui.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 TabPage tab = Ui.Get<TabControl>(main, "GtalkTabControl").TabPages["bob@gmail.com"];

@@ -44,6 +44,16 @@ namespace RenmeLor.Tests
             {
                 Assert.Equal(new object[] { "Available", "Away", "Busy" }, Statuses(main));
             }
+            // An icon set with an empty value and a line without "=": the other icons still load.
+            Directory.CreateDirectory("BrokenIcons");
+            File.Copy("Resources/StatusIcons/SmallOnline.png", "BrokenIcons/SmallOnline.png", true);
+            File.WriteAllText("BrokenIcons/StatusIconSet.txt", "LargeOnline =\nSmallBusy\nSmallOnline = \\SmallOnline.png\n");
+            Ui.Folder(Local + "[GStatusIconsPath]\n" + Path.GetFullPath("BrokenIcons") + "\n");
+            using (GtalkMainClass main = new GtalkMainClass())
+            {
+                Assert.True(Ui.Get<ImageList>(main, "SmallIconImageList").Images.ContainsKey("Online"));
+                Assert.False(Ui.Get<ImageList>(main, "LargeIconImageList").Images.ContainsKey("Online"));
+            }
         }
 
         [Fact]
@@ -112,7 +122,8 @@ namespace RenmeLor.Tests
                 {
                     options.Show();
                     Ui.Get<TextBox>(options, wrong[0]).Text = wrong[1];
-                    Ui.Get<Button>(options, "btSave").PerformClick();
+                    Assert.StartsWith("Unable To Save", Ui.Answering(DialogResult.OK, () => Ui.Get<Button>(options, "btSave").PerformClick(), 1).Single());
+                    Assert.Equal(DialogResult.None, options.DialogResult);
                 }
                 Assert.Equal(saved, File.ReadAllText("ZalridexSettings.ini"));
             }

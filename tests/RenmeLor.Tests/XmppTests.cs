@@ -107,15 +107,18 @@ namespace RenmeLor.Tests
             using (GtalkMainClass main = Peer.LogIn())
             using (Peer dave = new Peer("dave"))
             {
-                foreach (string address in new[] { "not an address", "dave@gmail.com" })
+                foreach (string address in new[] { "not an address", "da|ve@gmail.com", "1-da+ve@gmail.com", "dave@gmail.com" })
                 {
                     string box = null;
+                    DialogResult result = DialogResult.None;
                     Ui.With(delegate(Form f)
                     {
                         if (f is frmAddContact)
                         {
                             Ui.Get<TextBox>(f, "tbAddContact").Text = address;
                             Ui.Get<Button>(f, "btAddContact").PerformClick();
+                            result = f.DialogResult;
+                            if (result == DialogResult.None) f.DialogResult = DialogResult.Cancel;
                         }
                         else
                         {
@@ -123,13 +126,17 @@ namespace RenmeLor.Tests
                             f.DialogResult = DialogResult.OK;
                         }
                     }, () => Ui.Click(main, "tsbAddContact"));
-                    Assert.Equal(address.Contains("@") ? null : "Enter Valid Email Address", box);
+                    bool valid = !address.Contains(" ") && !address.Contains("|");
+                    Assert.Equal(valid ? null : "Enter Valid Email Address", box);
+                    // A refused address leaves the dialog open for another try.
+                    Assert.Equal(valid ? DialogResult.OK : DialogResult.None, result);
                 }
                 Ui.Until(() => dave.Got(p => p.Type == PresenceType.subscribe && p.From.Bare == "alice@gmail.com"));
                 using (Peer alice = new Peer("alice"))
                 {
                     Assert.Contains("dave@gmail.com", alice.Contacts());
-                    Assert.DoesNotContain(alice.Contacts(), k => k.StartsWith("not"));
+                    Assert.Contains("1-da+ve@gmail.com", alice.Contacts());
+                    Assert.DoesNotContain(alice.Contacts(), k => k.StartsWith("not") || k.Contains("|"));
                 }
             }
         }
