@@ -523,7 +523,6 @@ namespace RenmeLor
 					   }
 				   }
 			   }
-			   objTextWriter.Close();
 		   }
 		   // Set The settings accordingly
 		   tbGoogleDomain.Text = GoogleDomain;
