@@ -448,11 +448,11 @@ namespace RenmeLor
 		   {
 			   // The relative path resolves against the process's current directory, the same file
 			   // WriteToFile rewrites.
-			   TextReader objTextWriter = new StreamReader("ZalridexSettings.ini");
+			   TextReader objTextReader = new StreamReader("ZalridexSettings.ini");
 
 			   string str = null;  // temporary variable
-			   using (objTextWriter)
-			   while ((str = objTextWriter.ReadLine()) != null)
+			   using (objTextReader)
+			   while ((str = objTextReader.ReadLine()) != null)
 			   {
 				   if (str.StartsWith("["))
 				   {
@@ -460,17 +460,17 @@ namespace RenmeLor
 					   {
 						   // Strips the brackets, e.g. "[GtalkPort]" (length 11) gives
 						   // Substring(1, 9) = "GtalkPort".
-						   string temp = str.Substring(1, str.Length - 2);
+						   string key = str.Substring(1, str.Length - 2);
 						   // The value is always taken from the very next line, so every header
 						   // must be followed directly by its value; lines that do not start with
 						   // "[" are skipped.
-						   string value = objTextWriter.ReadLine() ?? "";
-						   temp = temp.Trim();
+						   string value = objTextReader.ReadLine() ?? "";
+						   key = key.Trim();
 						   value = value.Trim();
 						   // A blank value leaves the field's default in place.
 						   if (!string.IsNullOrEmpty(value))
 						   {
-							   switch (temp)
+							   switch (key)
 							   {
 								   case "GoogleDomain":
 									   GoogleDomain = value;
@@ -559,8 +559,7 @@ namespace RenmeLor
 	   {
 		   // When validation or writing fails, nothing is written and the dialog stays open;
 		   // it closes with OK only once the file is written.
-		   bool checkinput = CheckInput();
-		   if (checkinput == true)
+		   if (CheckInput())
 		   {
 			   try
 			   {
