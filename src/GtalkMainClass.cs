@@ -671,38 +671,38 @@ namespace RenmeLor
             }
             if (IconList.ContainsKey("LargeOffline") && File.Exists(GStatusIconsPath + IconList["LargeOffline"]))
             {
-                LargeIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOffline"].ToString())));
+                LargeIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOffline"])));
             }
             if (IconList.ContainsKey("LargeOnline") && File.Exists(GStatusIconsPath + IconList["LargeOnline"]))
             {
-                LargeIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOnline"].ToString())));
+                LargeIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeOnline"])));
             }
             if (IconList.ContainsKey("LargeAway") && File.Exists(GStatusIconsPath + IconList["LargeAway"]))
             {
-                LargeIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeAway"].ToString())));
+                LargeIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeAway"])));
             }
             if (IconList.ContainsKey("LargeBusy") && File.Exists(GStatusIconsPath + IconList["LargeBusy"]))
             {
-                LargeIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeBusy"].ToString())));
+                LargeIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["LargeBusy"])));
             }
             if (IconList.ContainsKey("SmallOffline") && File.Exists(GStatusIconsPath + IconList["SmallOffline"]))
             {
-                SmallIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOffline"].ToString())));
+                SmallIconImageList.Images.Add("Offline", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOffline"])));
             }
             if (IconList.ContainsKey("SmallOnline") && File.Exists(GStatusIconsPath + IconList["SmallOnline"]))
             {
-                SmallIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString())));
-                rbAvailable.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"].ToString()));
+                SmallIconImageList.Images.Add("Online", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"])));
+                rbAvailable.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallOnline"]));
             }
             if (IconList.ContainsKey("SmallAway") && File.Exists(GStatusIconsPath + IconList["SmallAway"]))
             {
-                SmallIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString())));
-                rbAway.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"].ToString()));
+                SmallIconImageList.Images.Add("Away", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"])));
+                rbAway.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallAway"]));
             }
             if (IconList.ContainsKey("SmallBusy") && File.Exists(GStatusIconsPath + IconList["SmallBusy"]))
             {
-                SmallIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString())));
-                rbBusy.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"].ToString()));
+                SmallIconImageList.Images.Add("Busy", Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"])));
+                rbBusy.Image = Image.FromStream(File.OpenRead(GStatusIconsPath + IconList["SmallBusy"]));
             }
         }
 
@@ -850,8 +850,6 @@ namespace RenmeLor
                         // Tab was not found so create new..
                         TabPage gtalkMessageTabPage = new TabPage();
                         Jid gjid = new Jid(contact);
-                        string[] contactlist = new string[ContactList.Keys.Count];
-                        this.ContactList.Keys.CopyTo(contactlist, 0);
 
                         DisplayMsgControl gtalkmsgsenddisplay = new DisplayMsgControl(contact);
                         gtalkmsgsenddisplay.SendMessageEvent += new DisplayMsgControl.SendMessageDel(Dmc_SendMessageEvent);
@@ -1021,28 +1019,24 @@ namespace RenmeLor
 
         private Point CalculateSpawnPoint()
         {
-            Point p = Point.Empty;
             int num = MiniForms.Count + 1;
-            decimal h = new decimal(0);
-            h = decimal.Floor(MonitorHeight / MiniStandardSize.Height);
-            if (h == new decimal(0))
+            decimal h = decimal.Floor(MonitorHeight / MiniStandardSize.Height);
+            if (h == decimal.Zero)
             {
-                h = new decimal(1);
+                h = decimal.One;
             }
-            decimal w = decimal.Ceiling((decimal)num / h);
+            decimal w = decimal.Ceiling(num / h);
             decimal hmul = num - (w - decimal.One) * h;
-            if (w == new decimal(0))
+            if (w == decimal.Zero)
             {
-                w = new decimal(1);
+                w = decimal.One;
             }
-            if (hmul == new decimal(0))
+            if (hmul == decimal.Zero)
             {
-                hmul = new decimal(1);
+                hmul = decimal.One;
             }
-            int x = 0;
-            int y = 0;
-            y = Convert.ToInt32(MonitorHeight - (hmul * MiniStandardSize.Height));
-            x = Convert.ToInt32(MonitorWidth - (w * MiniStandardSize.Width));
+            int y = Convert.ToInt32(MonitorHeight - (hmul * MiniStandardSize.Height));
+            int x = Convert.ToInt32(MonitorWidth - (w * MiniStandardSize.Width));
             x = Math.Abs(x);
             y = Math.Abs(y);
             return new Point(x, y);
