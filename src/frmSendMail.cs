@@ -96,7 +96,7 @@ namespace RenmeLor
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager d = new System.ComponentModel.ComponentResourceManager(typeof(RenmeLor.frmSendMail));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RenmeLor.frmSendMail));
             btSendMail = new System.Windows.Forms.Button();
             tbToAddress = new System.Windows.Forms.TextBox();
             label1 = new System.Windows.Forms.Label();
@@ -130,8 +130,8 @@ namespace RenmeLor
             //
             btSendMail.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             btSendMail.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            btSendMail.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline), System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
-            btSendMail.Image = ((System.Drawing.Image)(d.GetObject("btSendMail.Image")));
+            btSendMail.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            btSendMail.Image = ((System.Drawing.Image)(resources.GetObject("btSendMail.Image")));
             btSendMail.Location = new System.Drawing.Point(471, 414);
             btSendMail.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             btSendMail.Name = "btSendMail";
@@ -258,7 +258,7 @@ namespace RenmeLor
             // btBrowse1
             //
             btBrowse1.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-            btBrowse1.Image = ((System.Drawing.Image)(d.GetObject("btBrowse1.Image")));
+            btBrowse1.Image = ((System.Drawing.Image)(resources.GetObject("btBrowse1.Image")));
             btBrowse1.Location = new System.Drawing.Point(391, 414);
             btBrowse1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             btBrowse1.Name = "btBrowse1";
@@ -272,7 +272,7 @@ namespace RenmeLor
             // btBrowse3
             //
             btBrowse3.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-            btBrowse3.Image = ((System.Drawing.Image)(d.GetObject("btBrowse3.Image")));
+            btBrowse3.Image = ((System.Drawing.Image)(resources.GetObject("btBrowse3.Image")));
             btBrowse3.Location = new System.Drawing.Point(391, 469);
             btBrowse3.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             btBrowse3.Name = "btBrowse3";
@@ -286,7 +286,7 @@ namespace RenmeLor
             // btBrowse2
             //
             btBrowse2.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-            btBrowse2.Image = ((System.Drawing.Image)(d.GetObject("btBrowse2.Image")));
+            btBrowse2.Image = ((System.Drawing.Image)(resources.GetObject("btBrowse2.Image")));
             btBrowse2.Location = new System.Drawing.Point(391, 441);
             btBrowse2.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             btBrowse2.Name = "btBrowse2";
@@ -334,7 +334,7 @@ namespace RenmeLor
             //
             // btNewMail
             //
-            btNewMail.Image = ((System.Drawing.Image)(d.GetObject("btNewMail.Image")));
+            btNewMail.Image = ((System.Drawing.Image)(resources.GetObject("btNewMail.Image")));
             btNewMail.Location = new System.Drawing.Point(7, 13);
             btNewMail.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             btNewMail.Name = "btNewMail";
@@ -381,7 +381,7 @@ namespace RenmeLor
             // pbGmailLogo
             //
             pbGmailLogo.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-            pbGmailLogo.Image = ((System.Drawing.Image)(d.GetObject("pbGmailLogo.Image")));
+            pbGmailLogo.Image = ((System.Drawing.Image)(resources.GetObject("pbGmailLogo.Image")));
             pbGmailLogo.Location = new System.Drawing.Point(488, 3);
             pbGmailLogo.Name = "pbGmailLogo";
             pbGmailLogo.Size = new System.Drawing.Size(64, 64);
@@ -408,7 +408,7 @@ namespace RenmeLor
             ClientSize = new System.Drawing.Size(556, 521);
             Controls.Add(panelMainMail);
             Font = new System.Drawing.Font("Trebuchet MS", 8.25F);
-            Icon = ((System.Drawing.Icon)(d.GetObject("$this.Icon")));
+            Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             Name = "frmSendMail";
             Text = "Send an E-Mail - Zalridex Messenger";
@@ -486,7 +486,7 @@ namespace RenmeLor
                 // Body and Body encoding
                 msg.Body = Body;
                 msg.BodyEncoding = System.Text.Encoding.UTF8;
-                msg.IsBodyHtml = (rbHtmlType.Checked == true ? true : false);
+                msg.IsBodyHtml = rbHtmlType.Checked;
 
                 // Add Files
                 foreach (string file in fileList)
@@ -506,9 +506,8 @@ namespace RenmeLor
                 client.Host = "smtp.gmail.com";
                 client.SendCompleted += new System.Net.Mail.SendCompletedEventHandler(client_SendCompleted);
                 client.EnableSsl = true;
-                object UserToken = msg;
 
-                client.SendAsync(msg, UserToken);
+                client.SendAsync(msg, msg);
             }
             catch (System.Exception ex)
             {
